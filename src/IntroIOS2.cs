@@ -1,0 +1,30 @@
+using UnityEngine;
+using System.Collections;
+
+public class IntroIOS2 : MonoBehaviour
+{
+	
+	bool _playingMovie = false;
+	
+	void Start()
+	{
+		
+	}
+	
+	public void OnApplicationPause(bool isPaused)
+	{
+		
+		// Same resume-driven advance as IntroIOS1, leading to IntroSocialMedia.
+		if(!isPaused && _playingMovie)
+		{
+			_playingMovie = false;
+			StartCoroutine("DoLoadNextScene");
+		}
+	}
+	
+	IEnumerator DoLoadNextScene()
+	{
+		yield return new WaitForSeconds(0.5f);
+		Application.LoadLevel("IntroSocialMedia");
+	}
+}
