@@ -10,6 +10,7 @@ public class IntroIOS1 : MonoBehaviour
 	private static char[] _spaceDelim = { ' ' };
 	
 	bool _playingMovie = false;
+	public string movieFile;
 	
 	void Start()
 	{
@@ -48,13 +49,15 @@ public class IntroIOS1 : MonoBehaviour
 			QualitySettings.currentLevel = QualityLevel.Beautiful;
 		else
 			QualitySettings.currentLevel = QualityLevel.Simple;
+		
+		Handheld.PlayFullScreenMovie(movieFile);
+		_playingMovie = true;
 	}
 	
 	public void OnApplicationPause(bool isPaused)
 	{
 		
-		// Advances only on a resume while _playingMovie is set; nothing shown here sets it to
-		// true.
+		// Advances only on a resume while _playingMovie is set.
 		if(!isPaused && _playingMovie)
 		{
 			_playingMovie = false;

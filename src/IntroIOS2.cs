@@ -5,10 +5,12 @@ public class IntroIOS2 : MonoBehaviour
 {
 	
 	bool _playingMovie = false;
+	public string movieFile;
 	
 	void Start()
 	{
-		
+		Handheld.PlayFullScreenMovie(movieFile);
+		_playingMovie = true;
 	}
 	
 	public void OnApplicationPause(bool isPaused)

@@ -118,6 +118,7 @@ public class LevelManifestManager {
 		}
 		
 		levelData.levelName = string.Empty;
+		levelData.userDataLevel = new UserDataLevel(levelData);
 		campaign.levels.Add(levelData);
 	}
 	public void LoadLevelData() {

@@ -669,7 +669,7 @@ public class Options : MonoBehaviour
 		private void OnHighQualityBtnClick ()
 		{
 				QualitySettings.currentLevel = QualityLevel.Beautiful;
-				UserData.Instance.SetIntOption ("DISPLAY_QUALITY", 3);
+				UserData.Instance.SetIntOption ("DISPLAY_QUALITY", 2);
 			
 				_selectTrans.MainSubject = btnDisplayHQ.gameObject;
 				_selectTrans.Start ();
@@ -719,9 +719,9 @@ public class Options : MonoBehaviour
 						// The chosen mode is stored in PlayerPrefs only outside the editor, so
 						// editor sessions never write these keys.
 						if (!Application.isEditor) {
-								PlayerPrefs.SetInt ("DWM_MELMELIN_FULLSCREEN", (windowedBtn.StateNum == 1) ? 1 : 0);
-								PlayerPrefs.SetInt ("DWM_MELMELIN_WIDTH", res.width);
-								PlayerPrefs.SetInt ("DWM_MELMELIN_HEIGHT", res.height);
+								PlayerPrefs.SetInt ("JALVANO_MELMELIN_FULLSCREEN", (windowedBtn.StateNum == 1) ? 1 : 0);
+								PlayerPrefs.SetInt ("JALVANO_MELMELIN_WIDTH", res.width);
+								PlayerPrefs.SetInt ("JALVANO_MELMELIN_HEIGHT", res.height);
 						}
 				}
 		}
@@ -958,9 +958,8 @@ public class Options : MonoBehaviour
 		
 				// Graphics quality
 				int quality = UserData.Instance.GetIntOption ("DISPLAY_QUALITY");
-				// Only 1 (Simple) and 2 count as valid stored values. Anything else, including the
-				// 3 saved by OnHighQualityBtnClick, is reset to 2 with Beautiful quality, which
-				// still selects the HQ button.
+				// Only 1 (Simple) and 2 count as valid stored values. Anything else is reset to 2
+				// with Beautiful quality, which still selects the HQ button.
 				if (quality < 1 || quality > 2) {
 						quality = 2;
 						UserData.Instance.SetIntOption ("DISPLAY_QUALITY", 2);

@@ -1,0 +1,1 @@
+public delegate void GUICallbackType( GUIItem item, int eventType );

@@ -1,0 +1,7 @@
+public enum Phrases {
+	BONUS_01_DESC = 98,
+	BONUS_02_DESC = 99,
+	BONUS_03_DESC = 100,
+	BONUS_04_DESC = 101,
+	BONUS_05_DESC = 102
+}

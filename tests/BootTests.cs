@@ -1,0 +1,28 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class BootTests : GameTest
+{
+	[Fact]
+	public void Job01_IntroFirstLaunchSetsUpAndPlaysBothMoviesThenLoadsMainMenuOnce()
+	{
+		Application.systemLanguage = SystemLanguage.French;
+		Intro intro = Program.BuildIntroScene();
+		MovieTexture logo = (MovieTexture)intro.movie.renderer.material.mainTexture;
+		MovieTexture publisher = (MovieTexture)intro.jalvanoMovie.renderer.material.mainTexture;
+		Host.Step();
+		Assert.Equal(1, UserData.Instance.GetIntOption(UserData.PlayCount));
+		Assert.Equal("fr", UserData.Instance.GetStringOption("LANGUAGE"));
+		Assert.True(UserData.Instance.GetBoolOption("OPTION_SOUNDFX") && UserData.Instance.GetBoolOption("OPTION_MUSIC"));
+		Assert.Equal(2, UserData.Instance.GetIntOption("DISPLAY_QUALITY"));
+		Assert.Equal(QualityLevel.Beautiful, QualitySettings.currentLevel);
+		Assert.True(logo.isPlaying && !publisher.isPlaying);
+		Host.PressKey(KeyCode.Space);
+		Host.Step();
+		Assert.True(publisher.isPlaying && !logo.isPlaying);
+		Host.RunSeconds(publisher.duration + 0.1f);
+		Assert.Equal(new[] { "MainMenu" }, Host.levelRequests);
+		Assert.Contains("Setting resolution to 1024x768 windowed", Host.log);
+	}
+}
