@@ -4,9 +4,6 @@ public class GUIMouseListener : MonoBehaviour
 {
 	void OnMouseEnter ()
 	{
-		if (UIManager.instance.blockInput) {
-			return;
-		}
 		EZTransition selectTrans = GetComponent<AutoSpriteControlBase> ().Data as EZTransition;
 		if (selectTrans != null) {
 			selectTrans.MainSubject = gameObject;
