@@ -16,6 +16,7 @@ public class LevelManager : MonoBehaviour
 	public bool failed;
 	public bool success;
 	public bool perfection = true;
+	public FailureType failureType;
 	
 	public Bounds levelBounds;
 	public float levelTime;
@@ -51,6 +52,7 @@ public class LevelManager : MonoBehaviour
 		}
 		
 		failed = true;
+		failureType = type;
 		AudioManager.Instance.PlayFailure();
 	}
 	

@@ -20,6 +20,12 @@ public abstract class GameTest : IDisposable
 					f.SetValue(null, null);
 		typeof(LangUtil).GetField("_currentLang", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, string.Empty);
 		BonusLevels.bonusLevels = new BonusLevelMetaData[5];
+		LangUtil.phrases = null;
+		LangUtil.campaignNames = null;
+		LangUtil.levelNames = null;
+		LangUtil.achievementNames = null;
+		LanguageReferences.currFont = null;
+		LanguageReferences.currMaterial = null;
 	}
 
 	public void Dispose()

@@ -54,6 +54,7 @@ public class EZTransition
 	public string name;
 	public GameObject MainSubject;
 	public List<AnimParams> animParams = new List<AnimParams>();
+	public List<GameObject> subSubjects = new List<GameObject>();
 	internal Component owner;
 
 	List<EZAnimation.ANIM_TYPE> types = new List<EZAnimation.ANIM_TYPE>();
@@ -80,6 +81,7 @@ public class EZTransition
 	}
 
 	public void AddSubSubject(GameObject subject) {
+		subSubjects.Add(subject);
 	}
 
 	public void AddTransitionEndDelegate(OnTransitionEndDelegate del) {
