@@ -144,16 +144,18 @@ namespace UnityEngine
 		internal IEnumerator routine;
 		internal bool done;
 		internal float resumeTime;
+		internal int resumeFrame;
 
 		internal Coroutine(MonoBehaviour owner, IEnumerator routine) { this.owner = owner; this.routine = routine; }
 
-		internal bool Ready { get { Coroutine inner = routine.Current as Coroutine; return Time.time >= resumeTime && (inner == null || inner.done); } }
+		internal bool Ready { get { Coroutine inner = routine.Current as Coroutine; return Time.frameCount >= resumeFrame && Time.time >= resumeTime && (inner == null || inner.done); } }
 
 		internal void Step()
 		{
 			done = !routine.MoveNext();
 			WaitForSeconds wait = routine.Current as WaitForSeconds;
 			resumeTime = wait != null ? Time.time + wait.seconds - 1e-4f : 0;
+			resumeFrame = Time.frameCount + 1;
 		}
 	}
 
