@@ -178,7 +178,7 @@ public class OptionsTests : GameTest
 	}
 
 	[Fact]
-	public void Job20_ThrustersMusicSoundQualityAndHudButtonsSaveAndApply()
+	public void Job20_21_22_23_ThrustersMusicSoundQualityAndHudButtonsSaveAndApply()
 	{
 		Set("OPTION_MUSIC", true);
 		UserData.Instance.SetIntOption("DISPLAY_QUALITY", 2);
