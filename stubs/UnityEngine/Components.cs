@@ -69,7 +69,6 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
-		public bool enabled = true;
 		public Material material = new Material();
 	}
 
@@ -84,14 +83,11 @@ namespace UnityEngine
 
 		public AudioClip clip;
 		public bool mute, loop;
-		public float volume = 1f;
 		public List<KeyValuePair<AudioClip, float>> oneShots = new List<KeyValuePair<AudioClip, float>>();
 
 		public bool isPlaying { get { return _startTime >= 0 && clip != null && (loop || Time.time - _startTime < clip.length); } }
 
 		public void Play() { _startTime = Time.time; }
-		public void Stop() { _startTime = -1; }
-		public void Pause() { _startTime = -1; }
 
 		public void PlayOneShot(AudioClip clip, float volumeScale = 1f)
 		{
@@ -186,21 +182,19 @@ namespace UnityEngine
 	}
 
 	public enum CollisionDetectionMode { Discrete, Continuous, ContinuousDynamic }
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
 
 	public class Rigidbody : Component
 	{
-		public Vector3 velocity, angularVelocity;
+		public Vector3 velocity;
 		public float mass = 1f, drag, angularDrag = 0.05f;
 		public CollisionDetectionMode collisionDetectionMode;
 
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
 		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
 
-		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
+		public void AddForce(Vector3 force)
 		{
-			float scale = mode == ForceMode.Force ? Time.fixedDeltaTime / mass : mode == ForceMode.Acceleration ? Time.fixedDeltaTime : mode == ForceMode.Impulse ? 1f / mass : 1f;
-			velocity += force * scale;
+			velocity += force * (Time.fixedDeltaTime / mass);
 		}
 
 		public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius)
@@ -215,7 +209,7 @@ namespace UnityEngine
 
 	public class Collider : Component
 	{
-		public bool enabled = true, isTrigger;
+		public bool enabled = true;
 
 		public Rigidbody attachedRigidbody
 		{

@@ -112,18 +112,10 @@ namespace UnityEngine
 			Broadcast("OnLevelWasLoaded", Array.IndexOf(levels, name));
 		}
 
-		public static void PressKey(KeyCode key) { Input.pendingDown.Add(key); Input.held.Add(key); }
-		public static void ReleaseKey(KeyCode key) { Input.pendingUp.Add(key); Input.held.Remove(key); }
+		public static void PressKey(KeyCode key) { Input.pendingDown.Add(key); }
+		public static void ReleaseKey(KeyCode key) { Input.pendingUp.Add(key); }
 		public static void PressMouse(int button) { PressKey(KeyCode.Mouse0 + button); }
 		public static void ReleaseMouse(int button) { ReleaseKey(KeyCode.Mouse0 + button); }
-
-		public static void Click(int button = 0)
-		{
-			PressMouse(button);
-			Step();
-			ReleaseMouse(button);
-			Step();
-		}
 
 		public static void SetAxis(string axis, float value) { Input.axes[axis] = value; }
 

@@ -65,12 +65,6 @@ namespace UnityEngine
 			return (Object[])result;
 		}
 
-		public static Object FindObjectOfType(Type type)
-		{
-			Object[] all = FindObjectsOfType(type);
-			return all.Length > 0 ? all[0] : null;
-		}
-
 		internal Object Copy() { return (Object)MemberwiseClone(); }
 	}
 
@@ -131,11 +125,6 @@ namespace UnityEngine
 		{
 			return StartCoroutine((IEnumerator)Host.Call(this, methodName));
 		}
-
-		public void StopAllCoroutines()
-		{
-			Host.coroutines.RemoveAll(c => c.owner == this);
-		}
 	}
 
 	public class Coroutine
@@ -148,7 +137,7 @@ namespace UnityEngine
 
 		internal Coroutine(MonoBehaviour owner, IEnumerator routine) { this.owner = owner; this.routine = routine; }
 
-		internal bool Ready { get { Coroutine inner = routine.Current as Coroutine; return Time.frameCount >= resumeFrame && Time.time >= resumeTime && (inner == null || inner.done); } }
+		internal bool Ready { get { return Time.frameCount >= resumeFrame && Time.time >= resumeTime; } }
 
 		internal void Step()
 		{
@@ -367,8 +356,6 @@ namespace UnityEngine
 			get { return _parent == null ? localRotation : _parent.rotation * localRotation; }
 			set { localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value; }
 		}
-
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
 

@@ -8,14 +8,13 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		public static float deltaTime, time, realtimeSinceStartup, timeScale = 1;
+		public static float deltaTime, time, realtimeSinceStartup;
 		public static float fixedDeltaTime = 0.02f;
 		public static int frameCount;
 
 		internal static void Reset()
 		{
 			deltaTime = time = realtimeSinceStartup = 0;
-			timeScale = 1;
 			fixedDeltaTime = 0.02f;
 			frameCount = 0;
 		}
@@ -23,14 +22,13 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		internal static HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+		internal static HashSet<KeyCode> down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
 		internal static HashSet<KeyCode> pendingDown = new HashSet<KeyCode>(), pendingUp = new HashSet<KeyCode>();
 		internal static Dictionary<string, float> axes = new Dictionary<string, float>();
 		public static Vector3 mousePosition;
 
 		internal static void Reset()
 		{
-			held.Clear();
 			pendingDown.Clear();
 			pendingUp.Clear();
 			axes.Clear();
@@ -52,10 +50,8 @@ namespace UnityEngine
 			up.Clear();
 		}
 
-		public static bool GetKey(KeyCode key) { return held.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
-		public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
 		public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
 		public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
 		public static bool GetButtonDown(string button) { return button == "Fire1" && GetMouseButtonDown(0); }
@@ -112,7 +108,6 @@ namespace UnityEngine
 
 	public class AsyncOperation
 	{
-		public bool isDone;
 	}
 
 	public static class Application
@@ -212,19 +207,10 @@ namespace UnityEngine
 			return v != null && v[0] == 's' ? v.Substring(1) : defaultValue;
 		}
 
-		public static bool HasKey(string key) { return Get(key) != null; }
-
 		public static void DeleteKey(string key)
 		{
 			if (Get(key) == null) return;
 			_values.Remove(key);
-			Save();
-		}
-
-		public static void DeleteAll()
-		{
-			if (_path == null) Open(null);
-			_values.Clear();
 			Save();
 		}
 	}
@@ -251,7 +237,6 @@ namespace UnityEngine
 			Console.WriteLine(message);
 		}
 
-		public static void LogWarning(object message) { Log("Warning: " + message); }
 		public static void LogError(object message) { Log("Error: " + message); }
 	}
 
