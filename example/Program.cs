@@ -6,15 +6,20 @@ public static class Program
 {
 	public static readonly string[] BuildLevels = { "Intro", "MainMenu", "Options", "CampaignSelect", "Instructions", "Achievements", "Game" };
 
-	public static Intro BuildIntroScene()
+	public static AudioManager BuildAudioManager()
 	{
 		GameObject audio = new GameObject("AudioManager");
-		AudioSource effects = Child(audio, "EffectsPlayer").AddComponent<AudioSource>();
-		AudioSource music = Child(audio, "MusicPlayer").AddComponent<AudioSource>();
+		Child(audio, "EffectsPlayer").AddComponent<AudioSource>();
+		Child(audio, "MusicPlayer").AddComponent<AudioSource>();
 		AudioManager manager = audio.AddComponent<AudioManager>();
 		manager.soundEffects = new AudioClip[] { Clip("Explosion", 2f), Clip("Success", 3f), Clip("Failure", 3f) };
 		manager.musicFiles = new AudioClip[] { Clip("Menu", 120f), Clip("Campaign1", 150f), Clip("Campaign2", 150f) };
+		return manager;
+	}
 
+	public static Intro BuildIntroScene()
+	{
+		BuildAudioManager();
 		GameObject introObject = new GameObject("Intro");
 		Intro intro = introObject.AddComponent<Intro>();
 		intro._jalvanoLogo = Child(introObject, "JalvanoLogo").AddComponent<UVSprite>();

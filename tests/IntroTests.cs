@@ -36,10 +36,7 @@ public class IntroTests : GameTest
 			if (n == "IntroSocialMedia") s = Social();
 		};
 		Application.systemLanguage = SystemLanguage.French;
-		GameObject a = Make("AudioManager");
-		Make<AudioSource>("EffectsPlayer", a);
-		Make<AudioSource>("MusicPlayer", a);
-		a.AddComponent<AudioManager>();
+		Program.BuildAudioManager();
 		Make<IntroIOS1>("IntroIOS1").movieFile = "a.m4v";
 		Host.Step();
 		Assert.Equal(1, UserData.Instance.GetIntOption(UserData.PlayCount));

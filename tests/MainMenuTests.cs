@@ -18,20 +18,10 @@ public class MainMenuTests : GameTest
 		return c;
 	}
 
-	static AudioClip Clip(float length)
-	{
-		return new AudioClip { length = length };
-	}
-
 	MainMenu Open(float seconds = 1.1f)
 	{
 		if (!AudioManager.Instance) {
-			GameObject a = Make("AudioManager");
-			Make<AudioSource>("EffectsPlayer", a);
-			music = Make<AudioSource>("MusicPlayer", a);
-			AudioManager am = a.AddComponent<AudioManager>();
-			am.soundEffects = new[] { Clip(2), Clip(3), Clip(3) };
-			am.musicFiles = new[] { Clip(120), Clip(150) };
+			music = Program.BuildAudioManager().transform.Find("MusicPlayer").audio;
 			Loading l = Make<Loading>("Loading");
 			l.label = loading = Make<SpriteText>("Label", l.gameObject);
 			bar = Make<NotificationBar>("NotificationBar");
@@ -40,7 +30,7 @@ public class MainMenuTests : GameTest
 			Make<Google>("Google");
 		}
 		click = Make<AudioSource>("StateChange", Make("AudioSources"));
-		click.clip = Clip(1);
+		click.clip = new AudioClip();
 		GameObject cam = Make("GUICamera");
 		cam.AddComponent<Camera>();
 		cam.AddComponent<AspectRatio>();

@@ -43,13 +43,9 @@ public class OptionsTests : GameTest
 	void Open(bool wait = true)
 	{
 		LevelManifestManager.Instance.LoadLevelData();
-		GameObject am = Make("AudioManager");
-		Make<AudioSource>("EffectsPlayer", am);
-		music = Make<AudioSource>("MusicPlayer", am);
-		music.clip = new AudioClip { length = 120 };
-		AudioManager m = am.AddComponent<AudioManager>();
-		m.soundEffects = new[] { new AudioClip(), new AudioClip(), new AudioClip() };
-		m.musicFiles = new[] { music.clip };
+		AudioManager m = Program.BuildAudioManager();
+		music = m.transform.Find("MusicPlayer").audio;
+		music.clip = m.musicFiles[0];
 		GameObject srcs = Make("AudioSources");
 		back = Make<AudioSource>("MoveBack", srcs);
 		fwd = Make<AudioSource>("MoveForwardFast", srcs);

@@ -22,12 +22,9 @@ public class SceneTests : GameTest
 	void Base()
 	{
 		lm = Make<LevelManager>("LevelManager");
-		GameObject a = Make("AudioManager");
-		fx = Make<AudioSource>("EffectsPlayer", a);
-		music = Make<AudioSource>("MusicPlayer", a);
-		am = a.AddComponent<AudioManager>();
-		am.soundEffects = new[] { Clip(), Clip(), Clip() };
-		am.musicFiles = new[] { Clip(90), Clip(90), Clip(90) };
+		am = Program.BuildAudioManager();
+		fx = am.transform.Find("EffectsPlayer").audio;
+		music = am.transform.Find("MusicPlayer").audio;
 	}
 
 	void Scene()
@@ -525,6 +522,7 @@ public class SceneTests : GameTest
 		UserData.Instance.SetBoolOption("OPTION_MUSIC", true);
 		UserData.Instance.SetBoolOption("OPTION_SOUNDFX", true);
 		Base();
+		am.musicFiles[1].length = 90;
 		fx.clip = Clip(60);
 		Make<AudioSource>("Silent");
 		Host.Step();
