@@ -1,13 +1,5 @@
 using UnityEngine;
 
-public class OptionsOFGC : MonoBehaviour
+public class OptionsOFGC : OptionsOpenFeint
 {
-	public SpriteText titleText;
-	public SpriteText descText;
-
-	public void UpdateLanguage ()
-	{
-		titleText.SetFont (LanguageReferences.currFont, LanguageReferences.currMaterial);
-		descText.SetFont (LanguageReferences.currFont, LanguageReferences.currMaterial);
-	}
 }
