@@ -12,11 +12,7 @@ public class BootTests : GameTest
 		MovieTexture logo = (MovieTexture)intro.movie.renderer.material.mainTexture;
 		MovieTexture publisher = (MovieTexture)intro.jalvanoMovie.renderer.material.mainTexture;
 		Host.Step();
-		Assert.Equal(1, UserData.Instance.GetIntOption(UserData.PlayCount));
-		Assert.Equal("fr", UserData.Instance.GetStringOption("LANGUAGE"));
-		Assert.True(UserData.Instance.GetBoolOption("OPTION_SOUNDFX") && UserData.Instance.GetBoolOption("OPTION_MUSIC"));
-		Assert.Equal(2, UserData.Instance.GetIntOption("DISPLAY_QUALITY"));
-		Assert.Equal(QualityLevel.Beautiful, QualitySettings.currentLevel);
+		AssertFirstLaunchSetUp("fr");
 		Assert.True(logo.isPlaying && !publisher.isPlaying);
 		Host.PressKey(KeyCode.Space);
 		Host.Step();

@@ -39,11 +39,7 @@ public class IntroTests : GameTest
 		Program.BuildAudioManager();
 		Make<IntroIOS1>("IntroIOS1").movieFile = "a.m4v";
 		Host.Step();
-		Assert.Equal(1, UserData.Instance.GetIntOption(UserData.PlayCount));
-		Assert.Equal("fr", UserData.Instance.GetStringOption("LANGUAGE"));
-		Assert.True(UserData.Instance.GetBoolOption("OPTION_SOUNDFX") && UserData.Instance.GetBoolOption("OPTION_MUSIC"));
-		Assert.Equal(2, UserData.Instance.GetIntOption("DISPLAY_QUALITY"));
-		Assert.Equal(QualityLevel.Beautiful, QualitySettings.currentLevel);
+		AssertFirstLaunchSetUp("fr");
 		Host.RunSeconds(2.4f);
 		Assert.Empty(Host.levelRequests);
 		Host.RunSeconds(3.5f);

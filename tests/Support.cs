@@ -33,6 +33,15 @@ public abstract class GameTest : IDisposable
 		File.Delete(_prefs);
 	}
 
+	protected static void AssertFirstLaunchSetUp(string language)
+	{
+		Assert.Equal(1, UserData.Instance.GetIntOption(UserData.PlayCount));
+		Assert.Equal(language, UserData.Instance.GetStringOption("LANGUAGE"));
+		Assert.True(UserData.Instance.GetBoolOption("OPTION_SOUNDFX") && UserData.Instance.GetBoolOption("OPTION_MUSIC"));
+		Assert.Equal(2, UserData.Instance.GetIntOption("DISPLAY_QUALITY"));
+		Assert.Equal(QualityLevel.Beautiful, QualitySettings.currentLevel);
+	}
+
 	protected static GameObject Make(string name, GameObject parent = null)
 	{
 		GameObject go = new GameObject(name);
