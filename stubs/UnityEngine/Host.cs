@@ -12,7 +12,7 @@ namespace UnityEngine
 	{
 		internal static List<GameObject> objects = new List<GameObject>();
 		internal static List<Coroutine> coroutines = new List<Coroutine>();
-		static Dictionary<string, MethodInfo> _methods = new Dictionary<string, MethodInfo>();
+		static Dictionary<(Type, string), MethodInfo> _methods = new Dictionary<(Type, string), MethodInfo>();
 		static string _pendingLevel;
 		static float _fixedTime;
 		internal static float movieEnd = -1;
@@ -159,12 +159,11 @@ namespace UnityEngine
 
 		static MethodInfo Find(Type type, string name)
 		{
-			string key = type.FullName + ":" + name;
 			MethodInfo m;
-			if (_methods.TryGetValue(key, out m)) return m;
+			if (_methods.TryGetValue((type, name), out m)) return m;
 			for (Type t = type; m == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
 				m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).FirstOrDefault(mi => mi.Name == name && mi.GetParameters().Length <= 1);
-			return _methods[key] = m;
+			return _methods[(type, name)] = m;
 		}
 
 		internal static object Call(Component c, string name, object value = null)
