@@ -90,6 +90,7 @@ public class AudioManager : MonoBehaviour
 		if(musicFiles.Length > index && _musicSource.isPlaying && _musicSource.clip == musicFiles[index]) return;
 		if(musicFiles.Length > index) {
 			_musicSource.clip = musicFiles[index];
+			_musicSource.mute = !_musicEnabled;
 			_musicSource.Play();
 		}	
 	}
@@ -97,18 +98,21 @@ public class AudioManager : MonoBehaviour
 	public void PlayExplosion()
 	{
 		_sfxSource.clip = soundEffects[0];
+		_sfxSource.mute = !_sfxEnabled;
 		_sfxSource.PlayOneShot(_sfxSource.clip);
 	}
 	
 	public void PlaySuccess()
 	{
 		_sfxSource.clip = soundEffects[1];
+		_sfxSource.mute = !_sfxEnabled;
 		_sfxSource.PlayOneShot(_sfxSource.clip);
 	}
 	
 	public void PlayFailure()
 	{
 		_sfxSource.clip = soundEffects[2];
+		_sfxSource.mute = !_sfxEnabled;
 		_sfxSource.PlayOneShot(_sfxSource.clip);
 	}
 		

@@ -41,7 +41,7 @@ public class Crate : MonoBehaviour
 		ResetPieces();
 		
 		rigidbody.collisionDetectionMode = CollisionDetectionMode.Continuous;
-		if(UserData.Instance.GetBoolOption("OPTIONS_EASYCONTROLS"))
+		if(UserData.Instance.GetBoolOption("OPTION_NOVICEHANDLING"))
 		{
 			rigidbody.drag = 0.2f;
 			rigidbody.angularDrag = 0.7f;

@@ -13,6 +13,8 @@ public class BootTests : GameTest
 		MovieTexture publisher = (MovieTexture)intro.jalvanoMovie.renderer.material.mainTexture;
 		Host.Step();
 		AssertFirstLaunchSetUp("fr");
+		Assert.Equal("Jouer", LangUtil.phrases[0]);
+		Assert.Equal(3, LevelManifestManager.Instance.NumCampaigns());
 		Assert.True(logo.isPlaying && !publisher.isPlaying);
 		Host.PressKey(KeyCode.Space);
 		Host.Step();

@@ -22,7 +22,7 @@ public class SceneTests : GameTest
 	void Base()
 	{
 		lm = Make<LevelManager>("LevelManager");
-		am = Program.BuildAudioManager();
+		am = AudioManager.Instance ?? Program.BuildAudioManager();
 		fx = am.transform.Find("EffectsPlayer").audio;
 		music = am.transform.Find("MusicPlayer").audio;
 	}
@@ -46,8 +46,9 @@ public class SceneTests : GameTest
 		cr.star2 = stars[1];
 		cr.star3 = stars[2];
 		cr.pieces = Make("Pieces");
+		cr.pieces.transform.position = new Vector3(0, -1000, 0);
 		Make<ParticleEmitter>("SuccessSparks", cr.pieces).enabled = false;
-		Make<Rigidbody>("Piece", cr.pieces);
+		Make<Rigidbody>("Piece", cr.pieces).transform.localPosition = new Vector3(0.5f, 0.5f, 0);
 		Attraction at = crate.AddComponent<Attraction>();
 		at.pullTarget = Make("Target").transform;
 		at.pullTarget.position = new Vector3(0, -10, 0);
@@ -105,12 +106,14 @@ public class SceneTests : GameTest
 	}
 
 	[Fact]
-	public void Job29_CrateHeldStillFailsLevelOnTime()
+	public void Job29_CrateHasEasyControlsAfterFirstLaunchAndFailsLevelOnTimeHeldStill()
 	{
-		UserData.Instance.SetBoolOption("OPTIONS_EASYCONTROLS", true);
-		Scene();
+		Program.BuildIntroScene();
+		Host.Step();
+		Host.sceneBuilder = n => Scene();
+		Application.LoadLevel("Game");
 		Host.RunSeconds(2.9f);
-		Assert.Equal(0.2f, crate.rigidbody.drag);
+		Assert.True(crate.rigidbody.drag == 0.2f && crate.rigidbody.angularDrag == 0.7f);
 		Assert.False(lm.failed);
 		Host.RunSeconds(0.2f);
 		Assert.Equal(LevelManager.FailureType.TIME, lm.failureType);
@@ -126,6 +129,7 @@ public class SceneTests : GameTest
 		Assert.Equal(LevelManager.FailureType.CRASH, lm.failureType);
 		Assert.False(crate.active);
 		Assert.False(Sparks().enabled);
+		Assert.Equal(new Vector3(0.5f, 0.5f, 0), GameObject.Find("/Pieces(Clone)/Piece").transform.position);
 		Assert.Equal(1, AchievementManager.Instance.GetAchievement("20").progress);
 	}
 
@@ -500,20 +504,20 @@ public class SceneTests : GameTest
 	}
 
 	[Fact]
-	public void Job46_AudioManagerKeepsOneInstancePlaysSongsAndMutesOnLoad()
+	public void Job46_AudioManagerKeepsOneInstanceAndMutesSongAndSoundSwitchedOffBeforeLaunch()
 	{
-		UserData.Instance.SetBoolOption("OPTION_MUSIC", true);
+		UserData.Instance.SetBoolOption("OPTION_MUSIC", false);
+		UserData.Instance.SetBoolOption("OPTION_SOUNDFX", false);
 		Base();
-		fx.clip = Clip();
 		Host.sceneBuilder = n => Make<AudioManager>("AudioManager");
 		Host.Step();
 		am.PlaySong(7);
-		Assert.True(music.isPlaying && music.clip == am.musicFiles[1]);
-		Application.LoadLevel("MainMenu");
+		Assert.True(music.isPlaying && music.clip == am.musicFiles[1] && music.mute);
+		Application.LoadLevel("Game");
 		Host.Step();
 		Assert.Same(am, Assert.Single(Object.FindObjectsOfType(typeof(AudioManager))));
+		am.PlayExplosion();
 		Assert.True(fx.mute);
-		Assert.False(music.mute);
 	}
 
 	[Fact]

@@ -40,16 +40,6 @@ public class SharedTests : GameTest
 	}
 
 	[Fact]
-	public void Issue03_IntroLoadsManifestAndEnglishPhrasesFromShippedFiles()
-	{
-		Program.BuildIntroScene();
-		Host.Step();
-		Assert.Equal("Play", LangUtil.phrases[0]);
-		Assert.Equal(3, LevelManifestManager.Instance.NumCampaigns());
-		Assert.Equal("Tropical Isles", LevelManifestManager.Instance.GetCampaign(0).campaignName);
-	}
-
-	[Fact]
 	public void Job48_CommonFunctionsFormatLocalizeAndCountAchievements()
 	{
 		LangUtil.Initialize();

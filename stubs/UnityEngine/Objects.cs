@@ -298,10 +298,10 @@ namespace UnityEngine
 			go._active = _active;
 			map[this] = go;
 			Transform t = go.transform;
+			t.parent = parent;
 			t.localPosition = transform.localPosition;
 			t.localRotation = transform.localRotation;
 			t.localScale = transform.localScale;
-			t.parent = parent;
 			map[transform] = t;
 			foreach (Component c in components.Skip(1)) {
 				Component copy = (Component)c.Copy();
