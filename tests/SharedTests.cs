@@ -170,6 +170,8 @@ public class SharedTests : GameTest
 		Assert.Equal("Cassez une caisse.", AchievementManager.Instance.GetAchievement("20").description);
 		LangUtil.currentLang = "en";
 		Assert.Equal("Palm Hop", levels[1].levelName);
+		LangUtil.currentLang = "de";
+		Assert.Equal(new[] { "Spielen", "Erster Flug", "Tropische Inseln", "Crashtest" }, new[] { LangUtil.phrases[0], levels[0].levelName, LevelManifestManager.Instance.GetCampaign(0).campaignName, AchievementManager.Instance.GetAchievement("20").name });
 		Assert.Equal("ru", LangUtil.GetLanguageFromSystemLanguage(SystemLanguage.Russian));
 	}
 
