@@ -56,6 +56,7 @@ public class AudioManager : MonoBehaviour
 		_musicEnabled = UserData.Instance.GetBoolOption( "OPTION_MUSIC" );
 		_sfxSource = GameObject.Find( "/AudioManager/EffectsPlayer" ).GetComponent<AudioSource>();
 		_musicSource = GameObject.Find( "/AudioManager/MusicPlayer" ).GetComponent<AudioSource>();
+		UpdateSoundSettings();
 	}
 	
 	void OnLevelWasLoaded()

@@ -21,6 +21,14 @@ public class BackgroundCamera : MonoBehaviour {
 		}
 	}
 	
+	void OnDisable()
+	{
+		AspectRatio ratio = GetComponent( typeof( AspectRatio ) ) as AspectRatio;
+		if( ratio != null ) {
+			ratio.Changed -= new AspectRatio.ResolutionChanged( ResolutionChanged );
+		}
+	}
+	
 	void OnLevelWasLoaded()
 	{
 		ResizeCamera();

@@ -27,7 +27,7 @@ public class CommonFunctions  {
 	}
 	public static string GenerateTimeString(string timeInMS) {
 		// Parsed with the current culture's number format; text that is not a number throws.
-		return GenerateTimeString(Convert.ToSingle(timeInMS));
+		return GenerateTimeString(Convert.ToSingle(timeInMS) / 1000f);
 	}
 	
 	public static string GenerateLevelIndexString(int campaignIndex, int levelIndex) {

@@ -82,8 +82,7 @@ public class Explosive : MonoBehaviour
 		float actualForce = explosionForce * 1000.0f;
 		
 		AudioManager.Instance.PlayExplosion();
-		// The ~_layer mask comes from the layer's index, not from a layer bit.
-		Collider[] colliders = Physics.OverlapSphere(transform.position, explosionRadius, ~_layer);
+		Collider[] colliders = Physics.OverlapSphere(transform.position, explosionRadius, ~(1 << _layer));
 		for(int i = 0; i < colliders.Length; ++i)
 		{
 			// Cascade other explosions if we're within range

@@ -97,5 +97,10 @@ public class Island : MonoBehaviour
 			_isCounting = false;
 			tikiMan.ChangeState(TikiMan.TikiState.Idle);
 		}
+		
+		if(other.gameObject == platform)
+		{
+			_platformInside = false;
+		}
 	}
 }

@@ -99,11 +99,10 @@ public class LevelManifestManager {
 			levelData.fileName = node.GetAttribute("file");
 		}
 		if (node.HasAttribute("goldTime")) {
-			// Parsed with the current culture's number format.
-			levelData.goldTime = System.Convert.ToSingle(node.GetAttribute("goldTime"));
+			levelData.goldTime = System.Convert.ToSingle(node.GetAttribute("goldTime"), System.Globalization.CultureInfo.InvariantCulture);
 		}
 		if (node.HasAttribute("silverTime")) {
-			levelData.silverTime = System.Convert.ToSingle(node.GetAttribute("silverTime"));
+			levelData.silverTime = System.Convert.ToSingle(node.GetAttribute("silverTime"), System.Globalization.CultureInfo.InvariantCulture);
 		}
 		if (node.HasAttribute("title")) {
 			analyticName = node.GetAttribute("title");
@@ -177,8 +176,8 @@ public class LevelManifestManager {
 	
 	/// <summary>
 	/// Recomputes campaign progress from the saved data of each level. Each out flag reports
-	/// whether the matching stored field changed. Total time is updated only when it drops and
-	/// total stars only when they rise. The two perfections outputs are always false.
+	/// whether the matching stored field changed. Total time is updated only when every level is
+	/// complete and it drops; total stars and perfections only when they rise.
 	/// </summary>
 	public void CalculateCampaignProgress(CampaignData cd, out bool allLevelsCompleteChanged, out bool allPerfectionsChanged, out bool allThreeStarChanged, out bool totalStarsChanged, out bool totalPerfectionsChanged, out bool totalTimeChanged) {
 		allLevelsCompleteChanged = false;
@@ -228,15 +227,18 @@ public class LevelManifestManager {
 			cd.allPerfections = levelsAllPerfect;
 			allPerfectionsChanged = true;
 		}
-		// totalTime starts at 9999 and only ever goes down. The sum covers finished levels only,
-		// so with fewer levels done it can read lower.
-		if (cd.totalTime > sum) {
+		// totalTime starts at 9999 and only ever goes down, once every level is finished.
+		if (levelsAllComplete && cd.totalTime > sum) {
 			cd.totalTime = sum;
 			totalTimeChanged = true;
 		}
 		if (cd.totalStars < starCount) {
 			cd.totalStars = starCount;
 			totalStarsChanged = true;
+		}
+		if (cd.totalPerfections < perfCount) {
+			cd.totalPerfections = perfCount;
+			totalPerfectionsChanged = true;
 		}
 	}
 }

@@ -254,7 +254,7 @@ public class SceneTests : GameTest
 	[Fact]
 	public void Job35_ExplosiveHitByCrateChainsToNeighbourAndFailsWithTnt()
 	{
-		LayerMask.names = new[] { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "", "", "", "CanHit" };
+		LayerMask.names = new[] { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "", "", "", "", "CanHit" };
 		Scene();
 		Explosive next = Bomb(25), bomb = Bomb(5);
 		Host.Run(4);
@@ -510,7 +510,10 @@ public class SceneTests : GameTest
 		UserData.Instance.SetBoolOption("OPTION_SOUNDFX", false);
 		Base();
 		Host.sceneBuilder = n => Make<AudioManager>("AudioManager");
+		AudioSource ambience = Make<AudioSource>("Ambience");
+		ambience.clip = Clip(90);
 		Host.Step();
+		Assert.True(ambience.mute);
 		am.PlaySong(7);
 		Assert.True(music.isPlaying && music.clip == am.musicFiles[1] && music.mute);
 		Application.LoadLevel("Game");

@@ -43,7 +43,7 @@ public class SharedTests : GameTest
 	public void Job48_CommonFunctionsFormatLocalizeAndCountAchievements()
 	{
 		LangUtil.Initialize();
-		Assert.Equal("2:05:37", CommonFunctions.GenerateTimeString("125.37"));
+		Assert.Equal("2:05:37", CommonFunctions.GenerateTimeString("125370"));
 		Assert.Equal("Level 1.5", CommonFunctions.GenerateLevelIndexString(0, 4));
 		Assert.Equal("99%", CommonFunctions.GeneratePercentCompleteString(0.999f));
 		Assert.Equal("50% Complete", CommonFunctions.GeneratePercentCompletePhrases(0.5f));
@@ -217,6 +217,7 @@ public class SharedTests : GameTest
 		CampaignData cd = LevelManifestManager.Instance.GetCampaign(0);
 		bool complete, perfect, three, stars, perfs, time;
 		lv[0].userDataLevel.SetScore(18, true);
+		LevelManifestManager.Instance.CalculateCampaignProgress(cd, out complete, out perfect, out three, out stars, out perfs, out time);
 		lv[1].userDataLevel.SetScore(30, false);
 		lv[2].userDataLevel.SetScore(50, true);
 		Assert.Equal(3 + 2 + 1, UserData.Instance.GetIntOption(UserData.StarCount));
