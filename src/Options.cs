@@ -783,21 +783,19 @@ public class Options : MonoBehaviour
 				_aspectType = GetNextAspect (_aspectType);
 				Debug.Log ("doing next aspect " + _aspectType);
 
-				// Despite its name, this flag is true when the chosen aspect does have
-				// resolutions.
-				bool isSelectionNoResolutions = false;
+				bool selectionHasResolutions = false;
 				switch (_aspectType) {
 				case 0:
-						isSelectionNoResolutions = _normalResolutions.Length > 0;
+						selectionHasResolutions = _normalResolutions.Length > 0;
 						break;
 				case 1:
-						isSelectionNoResolutions = _widescreen1Resolutions.Length > 0;
+						selectionHasResolutions = _widescreen1Resolutions.Length > 0;
 						break;
 				case 2:
-						isSelectionNoResolutions = _widescreen2Resolutions.Length > 0;
+						selectionHasResolutions = _widescreen2Resolutions.Length > 0;
 						break;
 				}
-				if (!isSelectionNoResolutions) {
+				if (!selectionHasResolutions) {
 						Debug.Log ("no resolutions, getting next aspect");
 						GotoNextAspect (origAspect, currentWidth, currentHeight);
 				} else {
@@ -989,8 +987,8 @@ public class Options : MonoBehaviour
 		{
 				windowedBtn.SetToggleState (Screen.fullScreen ? 1 : 0);
 		
-				int isWidescreen = GetAspectType (Screen.width, Screen.height);
-				Debug.Log (string.Empty + isWidescreen + " " + Screen.width + "x" + Screen.height);
+				int screenAspectType = GetAspectType (Screen.width, Screen.height);
+				Debug.Log (string.Empty + screenAspectType + " " + Screen.width + "x" + Screen.height);
 		
 				Resolution[] resolutions = Screen.resolutions;
 				int[] resAspects = new int[resolutions.Length];
@@ -1033,12 +1031,12 @@ public class Options : MonoBehaviour
 		
 				// The starting aspect follows the current screen when that aspect has entries, and
 				// falls back to 4:3. Only the starting aspect gets its index seeded here.
-				if (isWidescreen == 1 && ws1Count > 0) {
+				if (screenAspectType == 1 && ws1Count > 0) {
 						_aspectType = 1;
 						_widescreen1Index = GetNearestResolutionIndex (1, Screen.width, Screen.height);
 						aspectBtn.Text = _aspectLabels [_aspectType];
 						resolutionBtn.Text = string.Empty + _widescreen1Resolutions [_widescreen1Index].width + "x" + _widescreen1Resolutions [_widescreen1Index].height;
-				} else if (isWidescreen == 2 && ws2Count > 0) {
+				} else if (screenAspectType == 2 && ws2Count > 0) {
 						_aspectType = 2;
 						_widescreen2Index = GetNearestResolutionIndex (2, Screen.width, Screen.height);
 						aspectBtn.Text = _aspectLabels [_aspectType];
