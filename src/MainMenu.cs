@@ -408,7 +408,7 @@ public class MainMenu : MonoBehaviour
         }
         else
         {
-            Loading.SetLabelInstance(LangUtil.phrases[7]);
+            Loading.SetLabelInstance(LangUtil.phrases[(int)LangID.LOADING]);
             Loading.ActivateInstance();
             Application.LoadLevelAsync(_nextScene);
         }

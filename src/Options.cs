@@ -430,7 +430,7 @@ public class Options : MonoBehaviour
 				trans.RemoveTransitionEndDelegate (new EZTransition.OnTransitionEndDelegate (OnExitTransitionEnd));
 		
 				// Load the new level
-				Loading.SetLabelInstance (LangUtil.phrases [7]); // LOADING...
+				Loading.SetLabelInstance (LangUtil.phrases [(int)LangID.LOADING]);
 				Loading.ActivateInstance ();
 				Application.LoadLevelAsync ("MainMenu");
 		}
