@@ -185,7 +185,7 @@ public class IntroSocialMedia : MonoBehaviour
 		cancel.SetActiveRecursively(false);
 		
 		txtStatus.SetFont(LanguageReferences.currFont, LanguageReferences.currMaterial);
-		txtStatus.Text = txtStatus.Text = LangUtil.phrases[(int)LangID.LOADING];		
+		txtStatus.Text = LangUtil.phrases[(int)LangID.LOADING];		
 		
 		Application.LoadLevelAsync("MainMenu");
 	}

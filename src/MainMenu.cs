@@ -90,7 +90,7 @@ public class MainMenu : MonoBehaviour
         //init transitions
         _playBtnIntroTrans = playButton.GetTransitions(0).list[2];
         _playBtnIntroTrans.MainSubject = playButton.gameObject;
-        _playBtnIntroTrans.AddSubSubject((playButton.gameObject.GetComponentInChildren(typeof(SpriteText)) as SpriteText).gameObject);
+        _playBtnIntroTrans.AddSubSubject(playButton.gameObject.GetComponentInChildren(typeof(SpriteText)).gameObject);
 
         _titleBtnIntroTrans = new EZTransition("TitleTransShow");
         AnimParams newParams = _titleBtnIntroTrans.AddElement(EZAnimation.ANIM_TYPE.Translate);
@@ -155,7 +155,7 @@ public class MainMenu : MonoBehaviour
 
         _playBtnExitTrans = playButton.GetTransitions(3).list[0];
         _playBtnExitTrans.MainSubject = playButton.gameObject;
-        _playBtnExitTrans.AddSubSubject((playButton.gameObject.GetComponentInChildren(typeof(SpriteText)) as SpriteText).gameObject);
+        _playBtnExitTrans.AddSubSubject(playButton.gameObject.GetComponentInChildren(typeof(SpriteText)).gameObject);
 
         _titleBtnExitTrans = new EZTransition("TitleTransHide");
         newParams = _titleBtnExitTrans.AddElement(EZAnimation.ANIM_TYPE.Translate);
@@ -307,8 +307,7 @@ public class MainMenu : MonoBehaviour
 
     private string GetModelName()
     {
-        string model = "Standalone";
-        return model;
+        return "Standalone";
     }
 
 
@@ -567,8 +566,7 @@ public class MainMenu : MonoBehaviour
         _selectTrans.MainSubject = talbeVelButton.gameObject;
         _selectTrans.Start();
 
-        String talbevelAddress = "http://www.publisher.example/blocks_pc/";
-        Application.OpenURL(talbevelAddress);
+        Application.OpenURL("http://www.publisher.example/blocks_pc/");
     }
 
     public void OnMusicBtnClick()
