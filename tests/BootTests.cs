@@ -5,7 +5,7 @@ using Xunit;
 public class BootTests : GameTest
 {
 	[Fact]
-	public void Job01_IntroFirstLaunchSetsUpAndPlaysBothMoviesThenLoadsMainMenuOnce()
+	public void IntroFirstLaunchSetsUpAndPlaysBothMoviesThenLoadsMainMenuOnce()
 	{
 		Application.systemLanguage = SystemLanguage.French;
 		Intro intro = Program.BuildIntroScene();

@@ -28,7 +28,7 @@ public class IntroTests : GameTest
 	}
 
 	[Fact]
-	public void Job02_03_04_PhoneStartPlaysBothMoviesThenStartsSocialMediaAndLoadsMainMenu()
+	public void PhoneStartPlaysBothMoviesThenStartsSocialMediaAndLoadsMainMenu()
 	{
 		IntroSocialMedia s = null;
 		Host.sceneBuilder = n => {
@@ -51,7 +51,7 @@ public class IntroTests : GameTest
 	}
 
 	[Fact]
-	public void Job04_PromptHandlersStoreThePlatformRecordApprovalAndLoadMainMenu()
+	public void PromptHandlersStoreThePlatformRecordApprovalAndLoadMainMenu()
 	{
 		LangUtil.Initialize();
 		IntroSocialMedia s = Social();

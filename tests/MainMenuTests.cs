@@ -69,7 +69,7 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job05_OpeningLocalisesAnimatesInBlocksInputUntilDoneAndShowsSettings()
+	public void OpeningLocalisesAnimatesInBlocksInputUntilDoneAndShowsSettings()
 	{
 		UserData.Instance.SetBoolOption("OPTION_MUSIC", true);
 		MainMenu m = Open(0.02f);
@@ -88,7 +88,7 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job06_PlayAsksAboutInstructionsOnceThenExitTransitionsShowLoadingAndLoadTheScene()
+	public void PlayAsksAboutInstructionsOnceThenExitTransitionsShowLoadingAndLoadTheScene()
 	{
 		MainMenu m = Open();
 		Host.PressKey(KeyCode.Return);
@@ -112,7 +112,7 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job07_08_09_AchievementsOptionsAndInstructionsButtonsAndMenuKeyLoadTheirScenes()
+	public void AchievementsOptionsAndInstructionsButtonsAndMenuKeyLoadTheirScenes()
 	{
 		Open().trophyButton.Click();
 		Host.RunSeconds(1.1f);
@@ -127,7 +127,7 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job10_EscapeStoresWindowedModeRunsExitTransitionsAndQuits()
+	public void EscapeStoresWindowedModeRunsExitTransitionsAndQuits()
 	{
 		PlayerPrefs.SetInt("Screenmanager Is Fullscreen mode", 1);
 		Open();
@@ -142,7 +142,7 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job11_MusicAndSoundButtonsSwitchSaveAndMuteTheSources()
+	public void MusicAndSoundButtonsSwitchSaveAndMuteTheSources()
 	{
 		MainMenu m = Open();
 		m.musicButton.Click();
@@ -154,7 +154,7 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job12_FullscreenButtonSwitchesToWindowed1024x768AndBackToTheStartSize()
+	public void FullscreenButtonSwitchesToWindowed1024x768AndBackToTheStartSize()
 	{
 		Screen.fullScreen = true;
 		Screen.currentResolution = Screen.Size(Screen.width = 1680, Screen.height = 1050);
@@ -168,7 +168,7 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job13_FacebookButtonOpensThePageAndUnlocksBonus2WithItsNotice()
+	public void FacebookButtonOpensThePageAndUnlocksBonus2WithItsNotice()
 	{
 		Open().facebookButton.Click();
 		Assert.Equal(new[] { "http://www.facebook.com/examplestudio" }, Application.openedURLs);
@@ -180,7 +180,7 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job14_16_PublisherButtonOpensItsPageAndGiftButtonStartsTheSelectAnimation()
+	public void PublisherButtonOpensItsPageAndGiftButtonStartsTheSelectAnimation()
 	{
 		MainMenu m = Open();
 		m.talbeVelButton.Click();
@@ -191,7 +191,7 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job15_SocialButtonOpensTheDashboardAndHalfASecondLaterReportsTheLogin()
+	public void SocialButtonOpensTheDashboardAndHalfASecondLaterReportsTheLogin()
 	{
 		GlobalSettings.Instance.buildSKU = GlobalSettings.SKU.ANDROID;
 		Open().socialButton.Click();
@@ -203,7 +203,7 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job17_ResolutionChangeRepositionsTopButtonsAFrameLaterAndInputWaitsWhileBlockedOrBoxOpen()
+	public void ResolutionChangeRepositionsTopButtonsAFrameLaterAndInputWaitsWhileBlockedOrBoxOpen()
 	{
 		MainMenu m = Open(0.02f);
 		Host.PressKey(KeyCode.Return);

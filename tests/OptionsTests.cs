@@ -124,7 +124,7 @@ public class OptionsTests : GameTest
 	}
 
 	[Fact]
-	public void Job18_OpeningLocalisesShowsStoredOptionsAndUnblocksAfterFade()
+	public void OpeningLocalisesShowsStoredOptionsAndUnblocksAfterFade()
 	{
 		UserData.Instance.SetStringOption("LANGUAGE", "fr");
 		UserData.Instance.SetIntOption("DISPLAY_QUALITY", 1);
@@ -148,7 +148,7 @@ public class OptionsTests : GameTest
 	}
 
 	[Fact]
-	public void Job19_ArrowsMoveBetweenPanelsClampAtTheEndsAndRetitle()
+	public void ArrowsMoveBetweenPanelsClampAtTheEndsAndRetitle()
 	{
 		Open();
 		Host.PressKey(KeyCode.LeftArrow);
@@ -174,7 +174,7 @@ public class OptionsTests : GameTest
 	}
 
 	[Fact]
-	public void Job20_21_22_23_ThrustersMusicSoundQualityAndHudButtonsSaveAndApply()
+	public void ThrustersMusicSoundQualityAndHudButtonsSaveAndApply()
 	{
 		Set("OPTION_MUSIC", true);
 		UserData.Instance.SetIntOption("DISPLAY_QUALITY", 2);
@@ -193,7 +193,7 @@ public class OptionsTests : GameTest
 	}
 
 	[Fact]
-	public void Job24_AspectSkipsEmptyListsResolutionWrapsApplySetsAndSaves()
+	public void AspectSkipsEmptyListsResolutionWrapsApplySetsAndSaves()
 	{
 		Screen.resolutions = new[] { Screen.Size(800, 600), Screen.Size(1024, 768), Screen.Size(1680, 1050), Screen.Size(1920, 1200) };
 		Open();
@@ -242,7 +242,7 @@ public class OptionsTests : GameTest
 	}
 
 	[Fact]
-	public void Job25_LanguageButtonSavesItAndRelocalisesLabels()
+	public void LanguageButtonSavesItAndRelocalisesLabels()
 	{
 		UserData.Instance.SetStringOption("LANGUAGE", "en");
 		Open();
@@ -256,7 +256,7 @@ public class OptionsTests : GameTest
 	}
 
 	[Fact]
-	public void Job26_ClearDataForgetsRecordsStarsAndAchievements()
+	public void ClearDataForgetsRecordsStarsAndAchievements()
 	{
 		Open();
 		LevelManifestManager m = LevelManifestManager.Instance;
@@ -274,7 +274,7 @@ public class OptionsTests : GameTest
 	}
 
 	[Fact]
-	public void Job27_UnlockLevelsScoresSixtyAndUnlocksAllButLockedBonuses()
+	public void UnlockLevelsScoresSixtyAndUnlocksAllButLockedBonuses()
 	{
 		Open();
 		LevelManifestManager m = LevelManifestManager.Instance;
@@ -293,7 +293,7 @@ public class OptionsTests : GameTest
 	}
 
 	[Fact]
-	public void Job28_EscapeLeavesForMainMenuOnceWithLoadingLabel()
+	public void EscapeLeavesForMainMenuOnceWithLoadingLabel()
 	{
 		Open();
 		Host.PressKey(KeyCode.Escape);

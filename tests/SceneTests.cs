@@ -106,7 +106,7 @@ public class SceneTests : GameTest
 	}
 
 	[Fact]
-	public void Job29_CrateHasEasyControlsAfterFirstLaunchAndFailsLevelOnTimeHeldStill()
+	public void CrateHasEasyControlsAfterFirstLaunchAndFailsLevelOnTimeHeldStill()
 	{
 		Program.BuildIntroScene();
 		Host.Step();
@@ -169,7 +169,7 @@ public class SceneTests : GameTest
 	}
 
 	[Fact]
-	public void Job30_CrateSensorPullsCrateInsideAndReleasesItOnExit()
+	public void CrateSensorPullsCrateInsideAndReleasesItOnExit()
 	{
 		Scene();
 		CrateSensor cs = Make<CrateSensor>("Sensor");
@@ -186,7 +186,7 @@ public class SceneTests : GameTest
 	}
 
 	[Fact]
-	public void Job31_AttractionPullsBodyTowardsTarget()
+	public void AttractionPullsBodyTowardsTarget()
 	{
 		Rigidbody rb = Make<Rigidbody>("Ball");
 		Attraction at = rb.gameObject.AddComponent<Attraction>();
@@ -199,7 +199,7 @@ public class SceneTests : GameTest
 	}
 
 	[Fact]
-	public void Job32_Fixed2DKeepsBodyOnPlaneTurningAboutZOnly()
+	public void Fixed2DKeepsBodyOnPlaneTurningAboutZOnly()
 	{
 		Rigidbody rb = Make<Rigidbody>("Body");
 		rb.gameObject.AddComponent<Fixed2D>();
@@ -212,7 +212,7 @@ public class SceneTests : GameTest
 	}
 
 	[Fact]
-	public void Job33_IslandKeepingCrateWinsLevelWithStarsAndScoreSaved()
+	public void IslandKeepingCrateWinsLevelWithStarsAndScoreSaved()
 	{
 		IslandScene();
 		LevelData level = GlobalSettings.Instance.GetCurrentLevel();
@@ -230,7 +230,7 @@ public class SceneTests : GameTest
 	}
 
 	[Fact]
-	public void Job34_LanternBurstsAtEachNewQuarterAsIslandCountRunsUpAndDown()
+	public void LanternBurstsAtEachNewQuarterAsIslandCountRunsUpAndDown()
 	{
 		IslandScene();
 		island.SendMessage("OnTriggerEnter", crate.collider);
@@ -252,7 +252,7 @@ public class SceneTests : GameTest
 	}
 
 	[Fact]
-	public void Job35_ExplosiveHitByCrateChainsToNeighbourAndFailsWithTnt()
+	public void ExplosiveHitByCrateChainsToNeighbourAndFailsWithTnt()
 	{
 		LayerMask.names = new[] { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "", "", "", "", "CanHit" };
 		Scene();
@@ -275,7 +275,7 @@ public class SceneTests : GameTest
 	}
 
 	[Fact]
-	public void Job36_BoxTriggerSwitchesItsTriggerableAndParticles()
+	public void BoxTriggerSwitchesItsTriggerableAndParticles()
 	{
 		TriggerScene();
 		GameObject frame = Make<ParticleEmitter>("Frame").gameObject;
@@ -319,7 +319,7 @@ public class SceneTests : GameTest
 	}
 
 	[Fact]
-	public void Job37_LevelTriggerLogsCrateAndPlatform()
+	public void LevelTriggerLogsCrateAndPlatform()
 	{
 		LevelTrigger lt = Make<LevelTrigger>("LevelBounds");
 		lt.crate = Make<BoxCollider>("Crate");
@@ -332,7 +332,7 @@ public class SceneTests : GameTest
 	}
 
 	[Fact]
-	public void Job38_LightFlickerVariesIntensityAroundStart()
+	public void LightFlickerVariesIntensityAroundStart()
 	{
 		Light l = Make<Light>("Torch");
 		l.intensity = 2;
@@ -345,7 +345,7 @@ public class SceneTests : GameTest
 	}
 
 	[Fact]
-	public void Job39_DecalSetsSpriteUVsSizeAndRotation()
+	public void DecalSetsSpriteUVsSizeAndRotation()
 	{
 		GameObject sign = Make("Sign");
 		sign.transform.rotation = Quaternion.Euler(0, 0, 90);
@@ -367,7 +367,7 @@ public class SceneTests : GameTest
 	}
 
 	[Fact]
-	public void Job40_EnvironmentDressesCurrentCampaign()
+	public void EnvironmentDressesCurrentCampaign()
 	{
 		Base();
 		LevelManifestManager.Instance.LoadLevelData();
@@ -403,7 +403,7 @@ public class SceneTests : GameTest
 	}
 
 	[Fact]
-	public void Job41_CameraPanDragsWithinBoundsAndZooms()
+	public void CameraPanDragsWithinBoundsAndZooms()
 	{
 		UserData.Instance.SetIntOption("DISPLAY_QUALITY", 1);
 		Base();
@@ -435,7 +435,7 @@ public class SceneTests : GameTest
 	}
 
 	[Fact]
-	public void Job42_BackgroundCameraCropsSpriteToViewAfterResize()
+	public void BackgroundCameraCropsSpriteToViewAfterResize()
 	{
 		Screen.width = 1600;
 		Screen.height = 1000;
@@ -459,7 +459,7 @@ public class SceneTests : GameTest
 	}
 
 	[Fact]
-	public void Job43_GUICameraSizesToReferenceHidesShowsAndStopsRendering()
+	public void GUICameraSizesToReferenceHidesShowsAndStopsRendering()
 	{
 		Screen.width = 960;
 		Screen.height = 1200;
@@ -478,7 +478,7 @@ public class SceneTests : GameTest
 	}
 
 	[Fact]
-	public void Job44_AspectRatioFollowsScreenAndRaisesChangedOnce()
+	public void AspectRatioFollowsScreenAndRaisesChangedOnce()
 	{
 		AspectRatio ar = Make<Camera>("Camera").gameObject.AddComponent<AspectRatio>();
 		int changes = 0;
@@ -492,7 +492,7 @@ public class SceneTests : GameTest
 	}
 
 	[Fact]
-	public void Job45_ExitButtonReturnsToFirstScene()
+	public void ExitButtonReturnsToFirstScene()
 	{
 		Make<ExitButton>("Exit");
 		Screen.width = 1024;
@@ -504,7 +504,7 @@ public class SceneTests : GameTest
 	}
 
 	[Fact]
-	public void Job46_AudioManagerKeepsOneInstanceAndMutesSongAndSoundSwitchedOffBeforeLaunch()
+	public void AudioManagerKeepsOneInstanceAndMutesSongAndSoundSwitchedOffBeforeLaunch()
 	{
 		UserData.Instance.SetBoolOption("OPTION_MUSIC", false);
 		UserData.Instance.SetBoolOption("OPTION_SOUNDFX", false);
@@ -548,7 +548,7 @@ public class SceneTests : GameTest
 	}
 
 	[Fact]
-	public void Job47_MusicManagerKeepsOneInstanceAndMutesEachLoadedScene()
+	public void MusicManagerKeepsOneInstanceAndMutesEachLoadedScene()
 	{
 		MusicManager mm = Make<AudioSource>("Music").gameObject.AddComponent<MusicManager>();
 		mm.audio.clip = Clip(90);

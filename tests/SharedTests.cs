@@ -40,7 +40,7 @@ public class SharedTests : GameTest
 	}
 
 	[Fact]
-	public void Job48_CommonFunctionsFormatLocalizeAndCountAchievements()
+	public void CommonFunctionsFormatLocalizeAndCountAchievements()
 	{
 		LangUtil.Initialize();
 		Assert.Equal("2:05:37", CommonFunctions.GenerateTimeString("125370"));
@@ -75,7 +75,7 @@ public class SharedTests : GameTest
 	}
 
 	[Fact]
-	public void Job49_EasingCurvesStartEndAndMidpoints()
+	public void EasingCurvesStartEndAndMidpoints()
 	{
 		var curves = new (Func<float, float, float, float, float> f, float mid)[] {
 			(Easing.QuadraticIn, 3.5f), (Easing.QuadraticOut, 8.5f), (Easing.QuadraticInOut, 6f),
@@ -95,7 +95,7 @@ public class SharedTests : GameTest
 	}
 
 	[Fact]
-	public void Job50_AnimationPresetsAreSharedWithTheirSettings()
+	public void AnimationPresetsAreSharedWithTheirSettings()
 	{
 		AnimParams p = EZAnimationTools.fadeTextToWhite;
 		Assert.Same(p, EZAnimationTools.fadeTextToWhite);
@@ -109,7 +109,7 @@ public class SharedTests : GameTest
 	}
 
 	[Fact]
-	public void Job51_EventDispatcherCallsListenersInOrderAndIgnoresUnknownEvents()
+	public void EventDispatcherCallsListenersInOrderAndIgnoresUnknownEvents()
 	{
 		EventDispatcher d = Make<EventDispatcher>("Dispatcher");
 		List<string> calls = new List<string>();
@@ -132,7 +132,7 @@ public class SharedTests : GameTest
 	}
 
 	[Fact]
-	public void Job52_ButtonListArrowsHoverAndReturn()
+	public void ButtonListArrowsHoverAndReturn()
 	{
 		List<string> entered = new List<string>();
 		ListHost host = MakeList(entered);
@@ -157,7 +157,7 @@ public class SharedTests : GameTest
 	}
 
 	[Fact]
-	public void Job53_LangUtilPicksSystemLanguageAndPushesTables()
+	public void LangUtilPicksSystemLanguageAndPushesTables()
 	{
 		Application.systemLanguage = SystemLanguage.French;
 		List<LevelData> levels = Levels(0);
@@ -176,7 +176,7 @@ public class SharedTests : GameTest
 	}
 
 	[Fact]
-	public void Job54_LanguageReferencesGivesTheLanguageFontToTheGUI()
+	public void LanguageReferencesGivesTheLanguageFontToTheGUI()
 	{
 		UserData.Instance.SetStringOption("LANGUAGE", "ja");
 		UIManager ui = Make<UIManager>("UIManager");
@@ -192,7 +192,7 @@ public class SharedTests : GameTest
 	}
 
 	[Fact]
-	public void Job55_LevelManifestCampaignsLevelsLookupsAndNames()
+	public void LevelManifestCampaignsLevelsLookupsAndNames()
 	{
 		LevelManifestManager lmm = LevelManifestManager.Instance;
 		lmm.LoadLevelData();
@@ -238,7 +238,7 @@ public class SharedTests : GameTest
 	}
 
 	[Fact]
-	public void Job56_BonusUnlockIsSavedOnceWithOneNotification()
+	public void BonusUnlockIsSavedOnceWithOneNotification()
 	{
 		LangUtil.Initialize();
 		NotificationBar bar = MakeBar();
@@ -280,7 +280,7 @@ public class SharedTests : GameTest
 	}
 
 	[Fact]
-	public void Job57_GlobalSettingsFallBacksNextLevelAndEditorCheck()
+	public void GlobalSettingsFallBacksNextLevelAndEditorCheck()
 	{
 		GlobalSettings gs = GlobalSettings.Instance;
 		Assert.Equal(0, gs.GetCurrentCampaign().campaignIndex);
